@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class SFXController : MonoBehaviour
+{
+    public AudioClip mBallHitSfx, mCoinPickSfx, mBallPickSfx;
+    void Start()
+    {
+    }
+
+    public void CreateBallHitSfx()
+    {
+        GameObject soundManager = Instantiate(new GameObject(), Vector3.zero, Quaternion.identity) as GameObject;
+        soundManager.name = "BallHitSfx";
+        soundManager.transform.parent = this.transform;
+        AudioSource audioSorce = soundManager.AddComponent<AudioSource>();
+        audioSorce.clip = mBallHitSfx;
+        audioSorce.loop = false;
+        audioSorce.Play();
+        Destroy(soundManager, 1f);
+    }
+    public void CreateCoinPickSfx()
+    {
+        GameObject soundManager = Instantiate(new GameObject(), Vector3.zero, Quaternion.identity) as GameObject;
+        soundManager.name = "CoinPickSfx";
+        soundManager.transform.parent = this.transform;
+        AudioSource audioSorce = soundManager.AddComponent<AudioSource>();
+        audioSorce.clip = mCoinPickSfx;
+        audioSorce.loop = false;
+        audioSorce.Play();
+        Destroy(soundManager, 1f);
+    }
+    public void CreateBallPickSfx()
+    {
+        GameObject soundManager = Instantiate(new GameObject(), Vector3.zero, Quaternion.identity) as GameObject;
+        soundManager.name = "BallPickSfx";
+        soundManager.transform.parent = this.transform;
+        AudioSource audioSorce = soundManager.AddComponent<AudioSource>();
+        audioSorce.clip = mBallPickSfx;
+        audioSorce.loop = false;
+        audioSorce.Play();
+        Destroy(soundManager, 1f);
+    }
+}
