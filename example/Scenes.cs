@@ -108,8 +108,8 @@ public static class Scenes
 		floatingText = Obj("FloatingText");
 		floatingText.AddComponent<TextMesh>();
 		floatingText.AddComponent<MyMoveUpGradually>();
-		floatingText.AddComponent<MyFadeAlpha>().f_fadeRate = 1f;
-		floatingText.AddComponent<MyDestroyAfterTime>().f_waitBefore_DEATH = 1f;
+		floatingText.AddComponent<MyFadeAlpha>();
+		floatingText.AddComponent<MyDestroyAfterTime>();
 		dragMarker = Sprite("DragMarker", "marker");
 	}
 

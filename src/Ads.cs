@@ -40,4 +40,10 @@ public class Ads : MonoBehaviour
         FindObjectOfType<MainMenuManager>().GetAndSetCoinsScore();
 
     }
+
+    void OnDestroy()
+    {
+        // Each scene's Ads subscribes in Start, so a destroyed one must not reward the video again.
+        Chartboost.didCompleteRewardedVideo -= didCompleteRewardedVideo;
+    }
 }

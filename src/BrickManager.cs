@@ -69,12 +69,12 @@ public class BrickManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// One roll is tested against every threshold, and each one passed adds a position. With
-	/// chances 0.9, 0.6 and 0.3 and the rest 0, a roll of 0.5 gives 2, so the result ranges from 0
-	/// to 6.
+	/// One roll is tested against every threshold, and each one passed adds a position to the one
+	/// brick every row has. With chances 0.9, 0.6 and 0.3 and the rest 0, a roll of 0.5 gives 3, so
+	/// the result ranges from 1 to 7.
 	/// </summary>
 	void RandomNumberOfBricks () {
-		i_randomBrickPositionsToFill = 0;
+		i_randomBrickPositionsToFill = 1;
 		float f_randomValue = Random.value;
 		if (f_randomValue < f_spawn2BricksChance) i_randomBrickPositionsToFill++;
 		if (f_randomValue < f_spawn3BricksChance) i_randomBrickPositionsToFill++;

@@ -84,6 +84,7 @@ public void SelectBall(int index)
             PlayerPrefs.SetInt("Ball"+index, 1);
             Selected(index);
         }
+        if(PlayerPrefs.GetInt("Ball"+index, 0) == 0) StartCoroutine(Warning());
     }
     else if(PlayerPrefs.GetInt("Ball"+index, 0) == 1)
     {

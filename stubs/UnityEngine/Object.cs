@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		public virtual string name { get; set; }
 		internal bool dead;
 		internal Object Copy() => (Object)MemberwiseClone();
 
@@ -48,7 +48,8 @@ namespace UnityEngine
 	{
 		public string tag = "Untagged";
 		public int layer;
-		internal bool activeSelf = true, kept, asset;
+		internal bool kept, asset;
+		public bool activeSelf { get; internal set; } = true;
 		internal readonly List<Component> components = new List<Component>();
 		public Transform transform { get; }
 		public GameObject gameObject => this;
@@ -102,6 +103,7 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public string tag => gameObject.tag;
+		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		internal bool awoken, started;
 		public T GetComponent<T>() where T : Object => gameObject.GetComponent<T>();
 	}
@@ -153,6 +155,8 @@ namespace UnityEngine
 				position = world;
 			}
 		}
+
+		public int childCount => children.Count;
 
 		public Transform Find(string n)
 		{

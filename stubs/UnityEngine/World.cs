@@ -99,6 +99,7 @@ namespace UnityEngine
 			GameObject go = (GameObject)obj;
 			if (go.dead) return;
 			foreach (Transform child in go.transform.children.ToArray()) Kill(child.gameObject);
+			foreach (Component part in go.components) if (part.awoken) Send(part, "OnDestroy");
 			go.dead = true;
 			foreach (Component part in go.components) part.dead = true;
 			objects.Remove(go);
