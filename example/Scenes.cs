@@ -149,14 +149,15 @@ public static class Scenes
 		shop.lessCoins = Label("LessCoins", menu.ShopMenu.transform, "Not enough coins").gameObject;
 		shop.lessCoins.SetActive(false);
 		Advertising();
-		Obj("SoomlaFoo").AddComponent<SoomlaFoo>().purchaseIDs = new[] { "remove_ads", "coin_pack_300", "coin_pack_600", "coin_pack_900" };
 		Obj("Leaderboard").AddComponent<Leaderboard>();
 		Obj("UnityAds").AddComponent<UnityAds>();
 		Obj("ResetScores").AddComponent<ResetScores>().b_debugMore = debug;
 	}
 
+	/// <summary>Ads with its banner, and the store's purchases, in the menu and the game.</summary>
 	static void Advertising()
 	{
+		Obj("SoomlaFoo").AddComponent<SoomlaFoo>().purchaseIDs = new[] { "remove_ads", "coin_pack_300", "coin_pack_600", "coin_pack_900" };
 		GameObject go = Obj("Ads");
 		go.AddComponent<GoogleMobileAdsDemoScript>();
 		Ads ads = go.AddComponent<Ads>();

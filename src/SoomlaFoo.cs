@@ -17,6 +17,16 @@ public class SoomlaFoo : MonoBehaviour {
 		StoreEvents.OnUnexpectedErrorInStore += OnUnexpectedErrorInStore;
 	}
 
+	void OnDestroy () {
+		// The store's events are static, so each scene's SoomlaFoo must not pay a purchase again
+		// once it is gone.
+		StoreEvents.OnMarketPurchaseStarted -= OnMarketPurchaseStarted;
+		StoreEvents.OnMarketPurchase -= OnMarketPurchase;
+		StoreEvents.OnItemPurchaseStarted -= OnItemPurchaseStarted;
+		StoreEvents.OnItemPurchased -= OnItemPurchased;
+		StoreEvents.OnUnexpectedErrorInStore -= OnUnexpectedErrorInStore;
+	}
+
     public void OnMarketPurchaseStarted(PurchasableVirtualItem pvi)
     {
         Debug.Log("OnMarketPurchaseStarted: " + pvi.ItemId);

@@ -131,6 +131,8 @@ public class MenuTests : Play
 		PlayerPrefs.DeleteKey("ADS");
 		Do("click MyPauseManager.Button_NoAds");
 		Assert.Equal(1, PlayerPrefs.GetInt("ADS"));
+		Do("click MyPauseManager.Button_MainMenu", "wait 0.3", shop, "click ShopManager.BuyCoinPack1");
+		Assert.Equal(2100, Coins);
 	}
 
 	[Fact]
