@@ -15,10 +15,7 @@ namespace ChartboostSDK
 
 	public class CBMediation
 	{
-		public static readonly CBMediation AdMob = new CBMediation("AdMob");
-		readonly string name;
-		CBMediation(string name) { this.name = name; }
-		public override string ToString() => name;
+		public static readonly CBMediation AdMob = new CBMediation();
 	}
 
 	public static class Chartboost

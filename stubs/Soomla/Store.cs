@@ -24,10 +24,8 @@ namespace Soomla.Store
 	public class MarketItem
 	{
 		public enum Consumable { NONCONSUMABLE, CONSUMABLE, SUBSCRIPTION }
-		public string ProductId;
-		public Consumable consumable;
 		public double Price;
-		public MarketItem(string productId, Consumable consumable, double price) { ProductId = productId; this.consumable = consumable; Price = price; }
+		public MarketItem(string productId, Consumable consumable, double price) { Price = price; }
 	}
 
 	public class PurchaseWithMarket
@@ -38,11 +36,11 @@ namespace Soomla.Store
 
 	public class PurchasableVirtualItem
 	{
-		public string Name, Description, ItemId;
+		public string ItemId;
 		public PurchaseWithMarket PurchaseType;
 		public PurchasableVirtualItem(string name, string description, string itemId, PurchaseWithMarket purchaseType)
 		{
-			Name = name; Description = description; ItemId = itemId; PurchaseType = purchaseType;
+			ItemId = itemId; PurchaseType = purchaseType;
 		}
 	}
 

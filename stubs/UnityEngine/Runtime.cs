@@ -11,7 +11,7 @@ namespace UnityEngine
 		public static float deltaTime, time, timeScale = 1f;
 	}
 
-	public enum KeyCode { None, Mouse0, Q, R, Escape }
+	public enum KeyCode { Mouse0, Q, R, Escape }
 
 	public static class Input
 	{

@@ -44,7 +44,6 @@ namespace UnityEngine
 		}
 
 		public static IReadOnlyList<GameObject> Objects => objects;
-		public static int ActiveScene => activeScene;
 
 		public static void Step()
 		{
