@@ -84,9 +84,11 @@ public static class Scenes
 		return go;
 	}
 
-	static void Wall(string name, float x, float y, float width, float height)
+	static GameObject Wall(string name, float x, float y, float width, float height)
 	{
-		Obj(name, null, x, y).AddComponent<BoxCollider2D>().size = new Vector2(width, height);
+		GameObject go = Obj(name, null, x, y);
+		go.AddComponent<BoxCollider2D>().size = new Vector2(width, height);
+		return go;
 	}
 
 	public static void BuildPrefabs()
@@ -173,8 +175,7 @@ public static class Scenes
 		Wall("LeftWall", -3.2125f, 0, 1, 12);
 		Wall("RightWall", 3.2125f, 0, 1, 12);
 		Wall("Ceiling", 0, 3.65f, 8, 1);
-		Wall("Floor", 0, -3.8f, 8, 1);
-		GameObject.Find("Floor").tag = "floor";
+		Wall("Floor", 0, -3.8f, 8, 1).tag = "floor";
 		Obj("MyDebugManager").AddComponent<MyDebugManager>().b_debugAll = debug;
 		Obj("ClickSFX").AddComponent<AudioSource>();
 		Obj("LevelUpSfx").AddComponent<AudioSource>();

@@ -36,12 +36,7 @@ namespace UnityEngine
 		public static void Destroy(Object obj, float t = 0f) => World.destroys.Add((obj, Time.time + t));
 		public static void DontDestroyOnLoad(Object obj) => ((obj as Component)?.gameObject ?? obj as GameObject).kept = true;
 
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			foreach (GameObject go in World.objects.ToArray())
-				if (go.activeInHierarchy && !go.dead && go.GetComponent<T>() is T found) return found;
-			return null;
-		}
+		public static T FindObjectOfType<T>() where T : Object => GameObject.FindActive(go => go.GetComponent<T>() != null)?.GetComponent<T>();
 	}
 
 	public class GameObject : Object
@@ -84,17 +79,11 @@ namespace UnityEngine
 			return c;
 		}
 
-		public static GameObject Find(string name)
-		{
-			foreach (GameObject go in World.objects) if (go.name == name && go.activeInHierarchy && !go.dead) return go;
-			return null;
-		}
+		public static GameObject Find(string name) => FindActive(go => go.name == name);
+		public static GameObject FindWithTag(string tag) => FindActive(go => go.tag == tag);
 
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject go in World.objects) if (go.tag == tag && go.activeInHierarchy && !go.dead) return go;
-			return null;
-		}
+		/// <summary>The first active object of the scene (or kept) that matches.</summary>
+		internal static GameObject FindActive(Predicate<GameObject> match) => World.objects.Find(go => go.activeInHierarchy && match(go));
 	}
 
 	public class Component : Object
@@ -159,8 +148,7 @@ namespace UnityEngine
 
 		public Transform Find(string n)
 		{
-			foreach (Transform child in children) if (child.gameObject.name == n && !child.dead) return child;
-			return null;
+			return children.Find(child => child.gameObject.name == n);
 		}
 	}
 

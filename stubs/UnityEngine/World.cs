@@ -98,6 +98,7 @@ namespace UnityEngine
 			GameObject go = (GameObject)obj;
 			if (go.dead) return;
 			foreach (Transform child in go.transform.children.ToArray()) Kill(child.gameObject);
+			go.transform.parent?.children.Remove(go.transform);
 			foreach (Component part in go.components) if (part.awoken) Send(part, "OnDestroy");
 			go.dead = true;
 			foreach (Component part in go.components) part.dead = true;
@@ -160,10 +161,7 @@ namespace UnityEngine
 
 		static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
-			bool wasLoading = loading;
-			loading = true;
 			GameObject go = new GameObject(source.name) { tag = source.tag, layer = source.layer, activeSelf = source.activeSelf };
-			loading = wasLoading;
 			map[source] = go;
 			map[source.transform] = go.transform;
 			go.transform.parent = parent;
