@@ -84,7 +84,7 @@ public static class Host
 
 	static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
-	/// <summary>The screen: the scene's build index, then each active text and image.</summary>
+	/// <summary>The screen: the scene's build index, then each active text, image and sprite.</summary>
 	static void Show()
 	{
 		Console.WriteLine("scene " + SceneManager.GetActiveScene().buildIndex);
@@ -93,7 +93,10 @@ public static class Host
 			if (!go.activeInHierarchy) continue;
 			if (go.GetComponent<Text>() is Text text) Console.WriteLine("  " + go.name + ": " + text.text);
 			if (go.GetComponent<TextMesh>() is TextMesh mesh) Console.WriteLine("  " + go.name + ": " + mesh.text + " at " + go.transform.position);
-			if (go.GetComponent<Image>() is Image image) Console.WriteLine("  " + go.name + ": [" + image.sprite?.name + "]");
+			if (go.GetComponent<Image>() is Image image)
+				Console.WriteLine("  " + go.name + ": [" + image.sprite?.name + "]" + (go.GetComponent<Outline>() is Outline outline && outline.enabled ? " outlined" : ""));
+			if (go.GetComponent<SpriteRenderer>() is SpriteRenderer sprite)
+				Console.WriteLine(FormattableString.Invariant($"  {go.name}: <{sprite.sprite?.name}> {sprite.color.r:F2}, {sprite.color.g:F2}, {sprite.color.b:F2} at {(Vector2)go.transform.position}"));
 		}
 	}
 }
