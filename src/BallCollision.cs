@@ -29,6 +29,8 @@ public class BallCollision : MonoBehaviour {
 		// ball released from its rest height is not counted as landed the moment it leaves.
 		if (b_checkFloorCollision) {				
 			if (col.collider.tag == "floor") {
+				// Landed: the next launch sets this again after its delay.
+				b_checkFloorCollision = false;
 				// The first ball to land becomes the next launch ball and fixes the landing point;
 				// every later ball slides toward it and reports back through OnExtraBallReturned.
 				if (BallManager.scrStatic_ballManager.b_areWeWaitingForFirstBallToLand) {

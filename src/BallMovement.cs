@@ -46,10 +46,11 @@ public class BallMovement : MonoBehaviour {
 			} else
 				rb.velocity = dir * BallManager.scrStatic_ballManager.f_ballFlySpeed;
 		} else {
-            // This also halts the pull-down delays, and b_moving false keeps Update from adding
-            // extra Y while the ball rests.
+            // This also halts the pull-down delays and clears the pull-down, and b_moving false
+            // keeps Update from adding extra Y while the ball rests.
             StopAllCoroutines();
 			b_moving = false;
+			f_currentExtraY = 0;
 			rb.velocity = dir * BallManager.scrStatic_ballManager.f_ballFlySpeed;
 			b_haveWeBeenSpedUp = false;
 		}		
@@ -92,7 +93,7 @@ public class BallMovement : MonoBehaviour {
     IEnumerator WaitBefore_IncreaseNegativeYMore()
     {
         yield return new WaitForSeconds(f_waitBefore_increaseYMovementMore);
-        f_extraY *= 2;
+        f_currentExtraY *= 2;
         StartCoroutine(WaitBefore_IncreaseNegativeYMore());
     }
 }

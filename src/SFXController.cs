@@ -9,7 +9,7 @@ public class SFXController : MonoBehaviour
 
     public void CreateBallHitSfx()
     {
-        GameObject soundManager = Instantiate(new GameObject(), Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject soundManager = new GameObject();
         soundManager.name = "BallHitSfx";
         soundManager.transform.parent = this.transform;
         AudioSource audioSorce = soundManager.AddComponent<AudioSource>();
@@ -20,7 +20,7 @@ public class SFXController : MonoBehaviour
     }
     public void CreateCoinPickSfx()
     {
-        GameObject soundManager = Instantiate(new GameObject(), Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject soundManager = new GameObject();
         soundManager.name = "CoinPickSfx";
         soundManager.transform.parent = this.transform;
         AudioSource audioSorce = soundManager.AddComponent<AudioSource>();
@@ -31,7 +31,7 @@ public class SFXController : MonoBehaviour
     }
     public void CreateBallPickSfx()
     {
-        GameObject soundManager = Instantiate(new GameObject(), Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject soundManager = new GameObject();
         soundManager.name = "BallPickSfx";
         soundManager.transform.parent = this.transform;
         AudioSource audioSorce = soundManager.AddComponent<AudioSource>();

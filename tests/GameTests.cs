@@ -91,6 +91,8 @@ public class GameTests : Play
 		Assert.DoesNotContain(weak, Bricks);
 		Assert.NotEmpty(Named("Particle(Clone)"));
 		Assert.Contains("sound BallHitSfx", output);
+		Do("wait 1");
+		Assert.Empty(Named("New Game Object"));
 		Until(() => RoundReady);
 		Brick strong = Bricks.First(b => b.i_brickRow == 1);
 		int health = strong.i_health;
@@ -133,6 +135,17 @@ public class GameTests : Play
 		Assert.Single(World.Objects, o => o.GetComponent<BallMovement>() != null);
 		Assert.Equal(landed, balls.go_ballsNumberParent.transform.position);
 		Assert.Equal(landed, Find<AimVisual>().transform.position);
+	}
+
+	[Fact]
+	public void G8_ThePullDownDoublesInAFlightAndEndsOnLanding()
+	{
+		Game();
+		Do("drag 300 500 103.4 463.2", "wait 10.1");
+		BallMovement ball = Find<BallMovement>();
+		Assert.Equal(2 * ball.f_extraY, ball.f_currentExtraY);
+		Until(() => RoundReady);
+		Assert.Equal((0f, -0.001f), (ball.f_currentExtraY, ball.f_extraY));
 	}
 
 	[Fact]
