@@ -91,7 +91,6 @@ public class GameTests : Play
 		Assert.DoesNotContain(weak, Bricks);
 		Assert.NotEmpty(Named("Particle(Clone)"));
 		Assert.Contains("sound BallHitSfx", output);
-		Do("wait 1");
 		Assert.Empty(Named("New Game Object"));
 		Until(() => RoundReady);
 		Brick strong = Bricks.First(b => b.i_brickRow == 1);
