@@ -84,7 +84,7 @@ public class BallCollision : MonoBehaviour {
 		transform.position = new Vector3 (transform.position.x, f_yRestPos, transform.position.z);
 	}
 
-	public void LOL_WaitBefore_EnableFloorCollision (float wait) {
+	public void StartWaitBefore_EnableFloorCollision (float wait) {
 		StartCoroutine (WaitBefore_EnableFloorCollision (wait));
 	}
 

@@ -74,7 +74,7 @@ public class BallManager : MonoBehaviour {
 	public void StartReleasingBalls () {
         scr_fastForwardManager.WaitBefore_EnableFFButton();
         scr_currentBallMovement.SetMovement (true, false, 1, direction);
-		scr_currentBallCollision.LOL_WaitBefore_EnableFloorCollision (f_waitBefore_enableFloorCollision);
+		scr_currentBallCollision.StartWaitBefore_EnableFloorCollision (f_waitBefore_enableFloorCollision);
 		// This counts the balls still waiting to launch, and the label shows this number.
 		i_currentBallCount--;
 		rbList_ballsInPlay.Add (scr_currentBallMovement.GetComponent <Rigidbody2D> ());
@@ -88,11 +88,10 @@ public class BallManager : MonoBehaviour {
 	}
 
 	void SpawnExtraBalls () {
-		int i_extraBallCountCache = i_extraBallCount;
 		// This and the coroutine call each other, one ball per f_spawnExtraBallWait, until
 		// i_currentBallIndex reaches the extra count. With 3 extras at 0.25 s, the clones leave at
 		// 0.25, 0.5 and 0.75 s.
-		if (i_currentBallIndex < i_extraBallCountCache) StartCoroutine (WaitBefore_SpawnExtraBalls ());
+		if (i_currentBallIndex < i_extraBallCount) StartCoroutine (WaitBefore_SpawnExtraBalls ());
 	}
 	IEnumerator WaitBefore_SpawnExtraBalls () {
 		yield return new WaitForSeconds (f_spawnExtraBallWait);
@@ -100,12 +99,11 @@ public class BallManager : MonoBehaviour {
 		BallMovement scr_ballMovement = go_ballInstance.GetComponent <BallMovement> ();
 		// A ball spawned after fast-forward was pressed starts already sped up and flagged, so
 		// Button_FastForward does not multiply it again.
-		bool b_fastForwardCache = scr_fastForwardManager.b_fastForwarded;
-		if (b_fastForwardCache) scr_ballMovement.SetMovement (true, true, scr_fastForwardManager.f_fastForwardSpeed, direction);
+		if (scr_fastForwardManager.b_fastForwarded) scr_ballMovement.SetMovement (true, true, scr_fastForwardManager.f_fastForwardSpeed, direction);
 		else scr_ballMovement.SetMovement (true, false, 1, direction);
 
 		BallCollision scrInst_ballCollision = go_ballInstance.GetComponent <BallCollision> ();
-		scrInst_ballCollision.LOL_WaitBefore_EnableFloorCollision (f_waitBefore_enableFloorCollision);
+		scrInst_ballCollision.StartWaitBefore_EnableFloorCollision (f_waitBefore_enableFloorCollision);
 		rbList_ballsInPlay.Add (go_ballInstance.GetComponent <Rigidbody2D> ());
 
 		i_currentBallCount--;
