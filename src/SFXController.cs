@@ -9,35 +9,35 @@ public class SFXController : MonoBehaviour
 
     public void CreateBallHitSfx()
     {
-        GameObject soundManager = new GameObject();
-        soundManager.name = "BallHitSfx";
-        soundManager.transform.parent = this.transform;
-        AudioSource audioSorce = soundManager.AddComponent<AudioSource>();
-        audioSorce.clip = mBallHitSfx;
-        audioSorce.loop = false;
-        audioSorce.Play();
-        Destroy(soundManager, 1f);
+        GameObject sfxObject = new GameObject();
+        sfxObject.name = "BallHitSfx";
+        sfxObject.transform.parent = transform;
+        AudioSource audioSource = sfxObject.AddComponent<AudioSource>();
+        audioSource.clip = mBallHitSfx;
+        audioSource.loop = false;
+        audioSource.Play();
+        Destroy(sfxObject, 1f);
     }
     public void CreateCoinPickSfx()
     {
-        GameObject soundManager = new GameObject();
-        soundManager.name = "CoinPickSfx";
-        soundManager.transform.parent = this.transform;
-        AudioSource audioSorce = soundManager.AddComponent<AudioSource>();
-        audioSorce.clip = mCoinPickSfx;
-        audioSorce.loop = false;
-        audioSorce.Play();
-        Destroy(soundManager, 1f);
+        GameObject sfxObject = new GameObject();
+        sfxObject.name = "CoinPickSfx";
+        sfxObject.transform.parent = transform;
+        AudioSource audioSource = sfxObject.AddComponent<AudioSource>();
+        audioSource.clip = mCoinPickSfx;
+        audioSource.loop = false;
+        audioSource.Play();
+        Destroy(sfxObject, 1f);
     }
     public void CreateBallPickSfx()
     {
-        GameObject soundManager = new GameObject();
-        soundManager.name = "BallPickSfx";
-        soundManager.transform.parent = this.transform;
-        AudioSource audioSorce = soundManager.AddComponent<AudioSource>();
-        audioSorce.clip = mBallPickSfx;
-        audioSorce.loop = false;
-        audioSorce.Play();
-        Destroy(soundManager, 1f);
+        GameObject sfxObject = new GameObject();
+        sfxObject.name = "BallPickSfx";
+        sfxObject.transform.parent = transform;
+        AudioSource audioSource = sfxObject.AddComponent<AudioSource>();
+        audioSource.clip = mBallPickSfx;
+        audioSource.loop = false;
+        audioSource.Play();
+        Destroy(sfxObject, 1f);
     }
 }
