@@ -27,7 +27,7 @@ public class BrickManager : MonoBehaviour {
 
 	public bool b_canCheatSpawnBricks;
 
-	int index;
+	int i_spawnCount;
 
 	List <int> iList_randomBrickIndexes_chooseFrom = new List <int> ();
 	List <int> iList_randomBrickIndexes = new List <int> ();
@@ -57,10 +57,10 @@ public class BrickManager : MonoBehaviour {
 		SpawnBricks ();
 		// The new bricks are already in the list, so their row is raised here too.
 		IncreaseSpawnedBricksRowValue_AndCheckIfAtEnd ();
-		// index skips the level-up sound on the first spawn.
-		if (PlayerPrefs.GetInt ("Music", 1) == 1 && index > 0)
+		// i_spawnCount skips the level-up sound on the first spawn.
+		if (PlayerPrefs.GetInt ("Music", 1) == 1 && i_spawnCount > 0)
 			GameObject.Find ("LevelUpSfx").GetComponent <AudioSource> ().Play ();
-		index++;
+		i_spawnCount++;
 	}
 
 	void ResetBrickIndexStuff () {
