@@ -3,9 +3,9 @@ using Soomla;
 using Soomla.Store;
 
 public class SoomlaFoo : MonoBehaviour {
-	string s = "<nothing>";
+	string storeLog = "<nothing>";
     public string[] purchaseIDs;
-    bool buyied = false;
+    bool bought = false;
 	void Start () {
         Debug.Log("Initialize Soomla Foo Purchase Items No-"+purchaseIDs.Length);
         SoomlaStore.Initialize(new SoomlaTest(purchaseIDs));
@@ -30,19 +30,19 @@ public class SoomlaFoo : MonoBehaviour {
     public void OnMarketPurchaseStarted(PurchasableVirtualItem pvi)
     {
         Debug.Log("OnMarketPurchaseStarted: " + pvi.ItemId);
-        s += "OnMarketPurchaseStarted: " + pvi.ItemId;
+        storeLog += "OnMarketPurchaseStarted: " + pvi.ItemId;
     }
 
     public void OnItemPurchaseStarted(PurchasableVirtualItem pvi)
     {
         Debug.Log("OnItemPurchaseStarted: " + pvi.ItemId);
-        s += "OnItemPurchaseStarted: " + pvi.ItemId;
+        storeLog += "OnItemPurchaseStarted: " + pvi.ItemId;
     }
 
     public void OnMarketPurchase(PurchasableVirtualItem pvi, string item, System.Collections.Generic.Dictionary<string, string> parameters)
     {
         Debug.Log("OnMarketPurchase: " + pvi.ItemId);
-        buyied = false;
+        bought = false;
         if (pvi.ItemId == purchaseIDs[0])
         {
             Debug.Log("Test Purchased Successfully !");
@@ -55,7 +55,7 @@ public class SoomlaFoo : MonoBehaviour {
             PlayerPrefs.SetInt("coinsScore", PlayerPrefs.GetInt("coinsScore") + 300);
             PlayerPrefs.Save();
             FindObjectOfType<MainMenuManager>().GetAndSetCoinsScore();
-            buyied = true;
+            bought = true;
         }
         if (pvi.ItemId == purchaseIDs[2])
         {
@@ -63,16 +63,16 @@ public class SoomlaFoo : MonoBehaviour {
             PlayerPrefs.Save();
             FindObjectOfType<MainMenuManager>().GetAndSetCoinsScore();
 
-            buyied = true;
+            bought = true;
         }
         if (pvi.ItemId == purchaseIDs[3])
         {
             PlayerPrefs.SetInt("coinsScore", PlayerPrefs.GetInt("coinsScore") + 900);
             PlayerPrefs.Save();
             FindObjectOfType<MainMenuManager>().GetAndSetCoinsScore();
-            buyied = true;
+            bought = true;
         }
-        s += "OnMarketPurchase: " + pvi.ItemId;
+        storeLog += "OnMarketPurchase: " + pvi.ItemId;
     }
 
     public void OnItemPurchased(PurchasableVirtualItem pvi, string item)
@@ -85,42 +85,42 @@ public class SoomlaFoo : MonoBehaviour {
             PlayerPrefs.SetInt("ADS", 1);
             PlayerPrefs.Save();
         }
-        if (pvi.ItemId == purchaseIDs[1] && !buyied)
+        if (pvi.ItemId == purchaseIDs[1] && !bought)
         {
             PlayerPrefs.SetInt("coinsScore", PlayerPrefs.GetInt("coinsScore") + 300);
             PlayerPrefs.Save();
             FindObjectOfType<MainMenuManager>().GetAndSetCoinsScore();
-            buyied = true;
+            bought = true;
         }
-        if (pvi.ItemId == purchaseIDs[2]&& !buyied)
+        if (pvi.ItemId == purchaseIDs[2]&& !bought)
         {
             PlayerPrefs.SetInt("coinsScore", PlayerPrefs.GetInt("coinsScore") + 600);
             PlayerPrefs.Save();
             FindObjectOfType<MainMenuManager>().GetAndSetCoinsScore();
 
-            buyied = true;
+            bought = true;
         }
-        if (pvi.ItemId == purchaseIDs[3] && !buyied)
+        if (pvi.ItemId == purchaseIDs[3] && !bought)
         {
             PlayerPrefs.SetInt("coinsScore", PlayerPrefs.GetInt("coinsScore") + 900);
             PlayerPrefs.Save();
             FindObjectOfType<MainMenuManager>().GetAndSetCoinsScore();
-            buyied = true;
+            bought = true;
         }
-        buyied = false;
-        s += "OnItemPurchased: " + pvi.ItemId;
+        bought = false;
+        storeLog += "OnItemPurchased: " + pvi.ItemId;
     }
 
     public void OnStoreControllerInitialized()
     {
         Debug.Log("OnStoreControllerInitialized");
 
-        s += "OnStoreControllerInitialized";
+        storeLog += "OnStoreControllerInitialized";
     }
 
     public void OnUnexpectedErrorInStore(string err)
     {
         Debug.Log("OnUnexpectedErrorInStore" + err);
-        s += "OnUnexpectedErrorInStore" + err;
+        storeLog += "OnUnexpectedErrorInStore" + err;
     }
 }
